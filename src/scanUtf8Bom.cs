@@ -35,7 +35,7 @@ namespace delete_tag_utf8_bom
             arrBytes2[1] = 187;
             arrBytes2[2] = 191;
 
-            FileStream fs1 = new FileStream(sFile, FileMode.Open);
+            FileStream fs1 = new FileStream(sFile, FileMode.Open, FileAccess.Read);
             fs1.Read(arrBytes1, 0, 3);
             for (int i = 0; i < arrBytes1.Length; i++)
             {
@@ -54,13 +54,16 @@ namespace delete_tag_utf8_bom
             Console.WriteLine("delete tag in : " + sFile);
             FileInfo oFileInfo = new FileInfo(sFile);
             byte[] arrBytes = new byte[oFileInfo.Length];
-            FileStream oFileStream = new FileStream(sFile, FileMode.Open);
+            FileStream oFileStream = new FileStream(sFile, FileMode.Open, FileAccess.Read);
             oFileStream.Read(arrBytes, 0, (int)oFileInfo.Length);
             oFileStream.Close();
-            File.Delete(sFile);
-            oFileStream = new FileStream(sFile, FileMode.Create);
+            // Ecrire d'abord une copie, pour ne rien perdre si l'écriture échoue
+            string sTempFile = sFile + Path.GetRandomFileName();
+            oFileStream = new FileStream(sTempFile, FileMode.CreateNew);
             oFileStream.Write(arrBytes, 3, arrBytes.Length - 3);
             oFileStream.Close();
+            File.Delete(sFile);
+            File.Move(sTempFile, sFile);
         }
     }
 }

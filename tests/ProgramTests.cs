@@ -37,6 +37,8 @@ namespace delete_tag_utf8_bom
             string sFolder = newFolder();
             string sTop = writeFile(Path.Combine(sFolder, "a.txt"), 239, 187, 191, 65, 66);
             string sSub = writeFile(Path.Combine(sFolder, "sous", "b.txt"), 239, 187, 191, 239, 187, 191, 67);
+            // Un fichier en lecture seule ne doit pas arrêter le parcours
+            File.SetAttributes(writeFile(Path.Combine(sFolder, "lecture.txt"), 66), FileAttributes.ReadOnly);
 
             string sOutput = runProgram(sFolder);
 

@@ -29,23 +29,23 @@ namespace delete_tag_utf8_bom
 
         public bool fileIsBOM(string sFile)
         {
-            byte[] arrBytes1 = new byte[3];
-            byte[] arrBytes2 = new byte[3];
-            arrBytes2[0] = 239;
-            arrBytes2[1] = 187;
-            arrBytes2[2] = 191;
+            byte[] arrBytesRead = new byte[3];
+            byte[] arrBytesBom = new byte[3];
+            arrBytesBom[0] = 239;
+            arrBytesBom[1] = 187;
+            arrBytesBom[2] = 191;
 
-            FileStream fs1 = new FileStream(sFile, FileMode.Open, FileAccess.Read);
-            fs1.Read(arrBytes1, 0, 3);
-            for (int i = 0; i < arrBytes1.Length; i++)
+            FileStream oFileStream = new FileStream(sFile, FileMode.Open, FileAccess.Read);
+            oFileStream.Read(arrBytesRead, 0, 3);
+            for (int i = 0; i < arrBytesRead.Length; i++)
             {
-                if (arrBytes1[i] != arrBytes2[i])
+                if (arrBytesRead[i] != arrBytesBom[i])
                 {
-                    fs1.Close();
+                    oFileStream.Close();
                     return false;
                 }
             }
-            fs1.Close();
+            oFileStream.Close();
             return true;
         }
 

@@ -62,8 +62,7 @@ namespace delete_tag_utf8_bom
             oFileStream = new FileStream(sTempFile, FileMode.CreateNew);
             oFileStream.Write(arrBytes, 3, arrBytes.Length - 3);
             oFileStream.Close();
-            File.Delete(sFile);
-            File.Move(sTempFile, sFile);
+            File.Move(sTempFile, sFile, true);
         }
     }
 }
